@@ -53,7 +53,7 @@ namespace InformationTrace
             config.AddTarget("DebugInfoTrace", fileTarget);
 
             // Step 3. Set target properties 
-            fileTarget.Encoding = "utf-8";
+            fileTarget.Encoding = Encoding.UTF8;
             // ${basedir} puts the file in the application's base directory.
             fileTarget.FileName = "${basedir}/" + this.logFileName;
             fileTarget.Layout = "${date:format=yyyy\\-MM\\-dd HH\\:mm\\:ss.ffff}    ${message}";

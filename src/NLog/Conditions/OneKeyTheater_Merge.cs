@@ -90,6 +90,10 @@ namespace NLog
     public delegate void LoggingConfigurationChanged(NLog.Config.LoggingConfiguration oldConfig, NLog.Config.LoggingConfiguration newConfig);
 
     public delegate void LoggingConfigurationReloaded(bool succeeded, Exception ex);
+
+    public class LayoutCollection : CollectionBase
+    {
+    }
 }
 
 namespace NLog.Internal
@@ -183,6 +187,10 @@ namespace NLog.Internal
 
 namespace NLog.Internal.FileAppenders
 {
+    internal abstract class BaseFileAppender
+    {
+    }
+
     internal interface ICreateFileParameters
     {
         int ConcurrentWriteAttemptDelay { get; }
