@@ -1,0 +1,97 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Microsoft.Win32;
+using Xunit;
+
+// The tests share the registry and the stand-ins' folder.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace OneKeyTheater.Tests
+{
+    /// <summary>
+    /// Runs OneKeyTheater.exe under Mono as a user does, in the environment the tests run in.
+    /// </summary>
+    static class ProgramRun
+    {
+        public const string RegistryPath = "SOFTWARE\\OneKeyTheater\\OneKeyTheater";
+
+        public static Process Start(string args)
+        {
+            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OneKeyTheater.exe") + "\" " + args)
+            {
+                UseShellExecute = false
+            };
+            return Process.Start(info);
+        }
+
+        /// <summary>
+        /// Runs the program to its end and gives its exit code.
+        /// </summary>
+        public static int Run(string args, int seconds = 30)
+        {
+            using (var process = Start(args))
+            {
+                bool exited = process.WaitForExit(seconds * 1000);
+                if (!exited)
+                {
+                    process.Kill();
+                }
+                Assert.True(exited, "OneKeyTheater " + args + " did not exit");
+                return process.ExitCode;
+            }
+        }
+
+        public static void WaitUntil(Func<bool> condition, string what, int seconds = 30)
+        {
+            var end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, "timed out waiting for " + what);
+                Thread.Sleep(100);
+            }
+        }
+
+        public static object ReadValue(string name)
+        {
+            using (var key = Registry.CurrentUser.OpenSubKey(RegistryPath))
+            {
+                return key == null ? null : key.GetValue(name);
+            }
+        }
+
+        public static void DeleteValue(string name)
+        {
+            using (var key = Registry.CurrentUser.CreateSubKey(RegistryPath))
+            {
+                key.DeleteValue(name, false);
+            }
+        }
+
+        /// <summary>
+        /// Starts the resident program and waits until it has stored the previous mode.
+        /// </summary>
+        public static Process StartResident()
+        {
+            DeleteValue("PreviousMode");
+            DeleteValue("Command Line");
+            var process = Start("");
+            WaitUntil(() => ReadValue("PreviousMode") != null, "PreviousMode");
+            return process;
+        }
+
+        /// <summary>
+        /// Ends a resident program however the test went, so the next test can start one.
+        /// </summary>
+        public static void End(Process process)
+        {
+            if (!process.HasExited)
+            {
+                process.Kill();
+                process.WaitForExit(10000);
+            }
+            process.Dispose();
+        }
+    }
+}
