@@ -66,18 +66,54 @@ namespace OneKeyTheater.Tests
             using (var key = Registry.CurrentUser.CreateSubKey(RegistryPath))
             {
                 key.DeleteValue(name, false);
+                // Mono writes a changed key out later, over what the program has written since.
+                key.Flush();
             }
         }
 
         /// <summary>
-        /// Starts the resident program and waits until it has stored the previous mode.
+        /// A file of the stand-ins' state folder that stubs/run sets up.
+        /// </summary>
+        public static string StandInFile(string name)
+        {
+            return Path.Combine(Environment.GetEnvironmentVariable("STANDIN_DIR"), name);
+        }
+
+        /// <summary>
+        /// Raises a firmware event as the README says, and waits until the stand-in has taken it.
+        /// </summary>
+        public static void SendEvent(byte[] evtBytes)
+        {
+            string evtFile = StandInFile("WMIACPIEvent");
+            File.WriteAllBytes(evtFile + ".tmp", evtBytes);
+            File.Move(evtFile + ".tmp", evtFile);
+            WaitUntil(() => !File.Exists(evtFile), "the event to be taken");
+        }
+
+        public static byte[] KeyEvent(byte key, int length = 64)
+        {
+            var evtBytes = new byte[length];
+            evtBytes[1] = 0x19;
+            evtBytes[4] = key;
+            return evtBytes;
+        }
+
+        public const byte OneKeyDisplay = 0x84;
+
+        /// <summary>
+        /// Starts the resident program on fresh stand-ins and waits until it has registered with the
+        /// firmware and put the screen and audio to Normal.
         /// </summary>
         public static Process StartResident()
         {
             DeleteValue("PreviousMode");
             DeleteValue("Command Line");
+            foreach (string name in new[] { "WMIACPI_IO", "WMIACPIEvent", "gamma", "maxxaudio" })
+            {
+                File.Delete(StandInFile(name));
+            }
             var process = Start("");
-            WaitUntil(() => ReadValue("PreviousMode") != null, "PreviousMode");
+            WaitUntil(() => File.Exists(StandInFile("WMIACPI_IO")), "the registration");
             return process;
         }
 

@@ -1,0 +1,57 @@
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+namespace OneKeyTheater.Tests
+{
+    public class KeyTests
+    {
+        [Fact]
+        public void StartRegistersWithTheFirmware()
+        {
+            Process resident = ProgramRun.StartResident();
+            try
+            {
+                byte[] io = File.ReadAllBytes(ProgramRun.StandInFile("WMIACPI_IO"));
+
+                Assert.Equal(128, io.Length);
+                Assert.Equal(0x01, io[0]);
+                Assert.Equal(0x10, io[1]);
+                Assert.Equal(0x09, io[8]);
+                Assert.Equal(0x03, io[9]);
+                Assert.Equal(1, io[0x10]);
+                Assert.Equal(1, ProgramRun.ReadValue("PreviousMode"));
+            }
+            finally
+            {
+                ProgramRun.End(resident);
+            }
+        }
+
+        [Fact]
+        public void EachPressAlternatesTheModeAndOtherEventsChangeNothing()
+        {
+            Process resident = ProgramRun.StartResident();
+            try
+            {
+                ProgramRun.SendEvent(ProgramRun.KeyEvent(ProgramRun.OneKeyDisplay));
+                ProgramRun.WaitUntil(() => 0.Equals(ProgramRun.ReadValue("PreviousMode")), "Normal stored");
+
+                ProgramRun.SendEvent(ProgramRun.KeyEvent(ProgramRun.OneKeyDisplay));
+                ProgramRun.WaitUntil(() => 1.Equals(ProgramRun.ReadValue("PreviousMode")), "Cinema stored");
+
+                // The stand-in takes an event only once the one before has been handled, so after
+                // the third is taken the first two are done.
+                ProgramRun.SendEvent(ProgramRun.KeyEvent(ProgramRun.OneKeyDisplay, 63));
+                ProgramRun.SendEvent(ProgramRun.KeyEvent(0x83));
+                Assert.Equal(1, ProgramRun.ReadValue("PreviousMode"));
+                ProgramRun.SendEvent(ProgramRun.KeyEvent(ProgramRun.OneKeyDisplay, 65));
+                Assert.Equal(1, ProgramRun.ReadValue("PreviousMode"));
+            }
+            finally
+            {
+                ProgramRun.End(resident);
+            }
+        }
+    }
+}
