@@ -1,5 +1,4 @@
 using CommandLine.Utility;
-using SingleInstance;
 using Xunit;
 
 namespace OneKeyTheater.Tests
@@ -18,19 +17,6 @@ namespace OneKeyTheater.Tests
             Assert.Equal("2", arguments["mode"]);
             Assert.Null(arguments["plain"]);
             Assert.Null(arguments["missing"]);
-        }
-
-        [Fact]
-        public void LaunchWhileAnotherHoldsTheInstanceDoesNotStart()
-        {
-            using (var held = new SingleProgramInstance("Zalvevia-OKT"))
-            {
-                Assert.True(held.IsSingleInstance);
-
-                ProgramRun.DeleteValue("PreviousMode");
-                Assert.Equal(0, ProgramRun.Run(""));
-                Assert.Null(ProgramRun.ReadValue("PreviousMode"));
-            }
         }
     }
 }

@@ -7,7 +7,7 @@ namespace OneKeyTheater.Tests
     public class KeyTests
     {
         [Fact]
-        public void StartRegistersWithTheFirmware()
+        public void StartRegistersWithTheFirmwareInNormal()
         {
             Process resident = ProgramRun.StartResident();
             try
@@ -20,6 +20,7 @@ namespace OneKeyTheater.Tests
                 Assert.Equal(0x09, io[8]);
                 Assert.Equal(0x03, io[9]);
                 Assert.Equal(1, io[0x10]);
+                // Cinema is stored as the previous mode; the screen and audio were put to Normal.
                 Assert.Equal(1, ProgramRun.ReadValue("PreviousMode"));
             }
             finally
@@ -34,11 +35,15 @@ namespace OneKeyTheater.Tests
             Process resident = ProgramRun.StartResident();
             try
             {
+                // Cinema is stored at start, so the first press stores Normal and shows Cinema.
                 ProgramRun.SendEvent(ProgramRun.KeyEvent(ProgramRun.OneKeyDisplay));
-                ProgramRun.WaitUntil(() => 0.Equals(ProgramRun.ReadValue("PreviousMode")), "Normal stored");
+                ProgramRun.WaitForMode(true);
+                Assert.Equal(0, ProgramRun.ReadValue("PreviousMode"));
+                Assert.Equal(0, ProgramRun.ReadGamma()[0]);
 
                 ProgramRun.SendEvent(ProgramRun.KeyEvent(ProgramRun.OneKeyDisplay));
-                ProgramRun.WaitUntil(() => 1.Equals(ProgramRun.ReadValue("PreviousMode")), "Cinema stored");
+                ProgramRun.WaitForMode(false);
+                Assert.Equal(1, ProgramRun.ReadValue("PreviousMode"));
 
                 // The stand-in takes an event only once the one before has been handled, so after
                 // the third is taken the first two are done.

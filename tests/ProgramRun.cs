@@ -17,23 +17,27 @@ namespace OneKeyTheater.Tests
     {
         public const string RegistryPath = "SOFTWARE\\OneKeyTheater\\OneKeyTheater";
 
-        public static Process Start(string args)
+        public static Process Start(string args, bool withStandIns = true)
         {
             var info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OneKeyTheater.exe") + "\" " + args)
             {
                 UseShellExecute = false
             };
+            if (!withStandIns)
+            {
+                info.EnvironmentVariables.Remove("MONO_CONFIG");
+            }
             return Process.Start(info);
         }
 
         /// <summary>
         /// Runs the program to its end and gives its exit code.
         /// </summary>
-        public static int Run(string args, int seconds = 30)
+        public static int Run(string args, bool withStandIns = true)
         {
-            using (var process = Start(args))
+            using (var process = Start(args, withStandIns))
             {
-                bool exited = process.WaitForExit(seconds * 1000);
+                bool exited = process.WaitForExit(30000);
                 if (!exited)
                 {
                     process.Kill();
@@ -101,6 +105,37 @@ namespace OneKeyTheater.Tests
         public const byte OneKeyDisplay = 0x84;
 
         /// <summary>
+        /// The display stand-in's gamma ramp: red, green and blue, 256 entries each.
+        /// </summary>
+        public static ushort[] ReadGamma()
+        {
+            byte[] bytes = File.ReadAllBytes(StandInFile("gamma"));
+            var ramp = new ushort[bytes.Length / 2];
+            Buffer.BlockCopy(bytes, 0, ramp, 0, bytes.Length);
+            return ramp;
+        }
+
+        /// <summary>
+        /// Waits until the gamma ramp's entry 128 and the MaxxAudio mode are those of a mode:
+        /// 32768 and 0 for Normal, 32000 and 1 for Cinema.
+        /// </summary>
+        public static void WaitForMode(bool cinema)
+        {
+            ushort entry = (ushort)(cinema ? 32000 : 32768);
+            string audioMode = cinema ? "1" : "0";
+            WaitUntil(() =>
+            {
+                if (!File.Exists(StandInFile("gamma")) || !File.Exists(StandInFile("maxxaudio")))
+                {
+                    return false;
+                }
+                ushort[] ramp = ReadGamma();
+                return ramp[128] == entry && ramp[256 + 128] == entry && ramp[512 + 128] == entry &&
+                       File.ReadAllText(StandInFile("maxxaudio")).Trim() == audioMode;
+            }, cinema ? "Cinema" : "Normal");
+        }
+
+        /// <summary>
         /// Starts the resident program on fresh stand-ins and waits until it has registered with the
         /// firmware and put the screen and audio to Normal.
         /// </summary>
@@ -114,6 +149,7 @@ namespace OneKeyTheater.Tests
             }
             var process = Start("");
             WaitUntil(() => File.Exists(StandInFile("WMIACPI_IO")), "the registration");
+            WaitForMode(false);
             return process;
         }
 

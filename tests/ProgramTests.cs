@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using SingleInstance;
 using Xunit;
 
 namespace OneKeyTheater.Tests
@@ -6,12 +7,20 @@ namespace OneKeyTheater.Tests
     public class ProgramTests
     {
         [Fact]
-        public void StopSwitchEndsTheRunningInstance()
+        public void AudioSwitchTellsWhetherTheDriverIsThere()
+        {
+            Assert.Equal(16, ProgramRun.Run("-audio"));
+            Assert.Equal(0, ProgramRun.Run("-audio", withStandIns: false));
+        }
+
+        [Fact]
+        public void StopSwitchEndsTheRunningInstanceInNormal()
         {
             Process resident = ProgramRun.StartResident();
             try
             {
-                Assert.Equal(1, ProgramRun.ReadValue("PreviousMode"));
+                ProgramRun.SendEvent(ProgramRun.KeyEvent(ProgramRun.OneKeyDisplay));
+                ProgramRun.WaitForMode(true);
 
                 var stopwatch = Stopwatch.StartNew();
                 Assert.Equal(0, ProgramRun.Run("-t"));
@@ -19,10 +28,24 @@ namespace OneKeyTheater.Tests
 
                 Assert.True(resident.WaitForExit(5000), "the running instance did not exit");
                 Assert.Null(ProgramRun.ReadValue("Command Line"));
+                ProgramRun.WaitForMode(false);
             }
             finally
             {
                 ProgramRun.End(resident);
+            }
+        }
+
+        [Fact]
+        public void LaunchWhileAnotherHoldsTheInstanceDoesNotStart()
+        {
+            using (var held = new SingleProgramInstance("Zalvevia-OKT"))
+            {
+                Assert.True(held.IsSingleInstance);
+
+                ProgramRun.DeleteValue("PreviousMode");
+                Assert.Equal(0, ProgramRun.Run(""));
+                Assert.Null(ProgramRun.ReadValue("PreviousMode"));
             }
         }
     }
