@@ -37,6 +37,15 @@ namespace OneKeyTheater.Tests
         }
 
         [Fact]
+        public void StopSwitchWithNoneRunningStartsAndClosesAtOnce()
+        {
+            ProgramRun.DeleteValue("Command Line");
+
+            Assert.Equal(0, ProgramRun.Run("-t"));
+            Assert.Null(ProgramRun.ReadValue("Command Line"));
+        }
+
+        [Fact]
         public void LaunchWhileAnotherHoldsTheInstanceDoesNotStart()
         {
             using (var held = new SingleProgramInstance("Zalvevia-OKT"))
