@@ -110,11 +110,11 @@ namespace System.Management
 
     public class ManagementObject : ManagementBaseObject
     {
-        internal string File;
+        internal string StateFile;
 
         public ManagementPath Put()
         {
-            System.IO.File.WriteAllBytes(File, (byte[])Properties["IOBytes"].Value);
+            File.WriteAllBytes(StateFile, (byte[])Properties["IOBytes"].Value);
             return new ManagementPath();
         }
     }
@@ -173,8 +173,8 @@ namespace System.Management
 
             if (query.ClassName == "WMIACPI_IO")
             {
-                var io = new ManagementObject { File = StandIn.FilePath("WMIACPI_IO") };
-                io.SetPropertyValue("IOBytes", System.IO.File.Exists(io.File) ? System.IO.File.ReadAllBytes(io.File) : new byte[128]);
+                var io = new ManagementObject { StateFile = StandIn.FilePath("WMIACPI_IO") };
+                io.SetPropertyValue("IOBytes", File.Exists(io.StateFile) ? File.ReadAllBytes(io.StateFile) : new byte[128]);
                 objects.Add(io);
             }
             return new ManagementObjectCollection(objects);
