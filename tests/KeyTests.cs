@@ -45,8 +45,8 @@ namespace OneKeyTheater.Tests
                 ProgramRun.WaitForMode(false);
                 Assert.Equal(1, ProgramRun.ReadValue("PreviousMode"));
 
-                // The stand-in takes an event only once the one before has been handled, so after
-                // the third is taken the first two are done.
+                // The stand-in takes an event only once the one before has been handled, so once an
+                // event is taken, the one before it is done.
                 ProgramRun.SendEvent(ProgramRun.KeyEvent(ProgramRun.OneKeyDisplay, 63));
                 ProgramRun.SendEvent(ProgramRun.KeyEvent(0x83));
                 Assert.Equal(1, ProgramRun.ReadValue("PreviousMode"));
