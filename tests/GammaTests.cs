@@ -50,15 +50,10 @@ namespace OneKeyTheater.Tests
             {
                 key.SetValue("PreviousMode", 8, RegistryValueKind.DWord);
             }
+            // Taken as it is, 8 would step to 1, Cinema.
             using (var form = new MainForm(null))
             {
-                form.ParseWMIEventData(ProgramRun.KeyEvent(ProgramRun.OneKeyDisplay));
-            }
-
-            // Taken as it is, 8 would step to 1, Cinema.
-            using (var key = Registry.CurrentUser.OpenSubKey(MainForm.ProductRegistryPath))
-            {
-                Assert.Equal(0, key.GetValue("PreviousMode"));
+                ProgramRun.PressInProcess(form, () => 0.Equals(ProgramRun.ReadValue("PreviousMode")), "PreviousMode 0");
             }
         }
     }

@@ -1,5 +1,7 @@
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
+using System.Windows.Forms;
 using Xunit;
 
 namespace OneKeyTheater.Tests
@@ -45,17 +47,41 @@ namespace OneKeyTheater.Tests
                 ProgramRun.WaitForMode(false);
                 Assert.Equal(1, ProgramRun.ReadValue("PreviousMode"));
 
-                // The stand-in takes an event only once the one before has been handled, so once an
-                // event is taken, the one before it is done.
-                ProgramRun.SendEvent(ProgramRun.KeyEvent(ProgramRun.OneKeyDisplay, 63));
-                ProgramRun.SendEvent(ProgramRun.KeyEvent(0x83));
-                Assert.Equal(1, ProgramRun.ReadValue("PreviousMode"));
-                ProgramRun.SendEvent(ProgramRun.KeyEvent(ProgramRun.OneKeyDisplay, 65));
-                Assert.Equal(1, ProgramRun.ReadValue("PreviousMode"));
+                // An event of another length or key changes nothing, so the press after it still
+                // switches the mode.
+                bool cinema = false;
+                foreach (byte[] other in new[] { ProgramRun.KeyEvent(ProgramRun.OneKeyDisplay, 63),
+                                                 ProgramRun.KeyEvent(0x83),
+                                                 ProgramRun.KeyEvent(ProgramRun.OneKeyDisplay, 65) })
+                {
+                    cinema = !cinema;
+                    ProgramRun.SendEvent(other);
+                    ProgramRun.SendEvent(ProgramRun.KeyEvent(ProgramRun.OneKeyDisplay));
+                    ProgramRun.WaitForMode(cinema);
+                }
             }
             finally
             {
                 ProgramRun.End(resident);
+            }
+        }
+
+        [Fact]
+        public void PressFromTheWatcherThreadMovesTheOverlayOnTheFormsThread()
+        {
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                using (var form = new MainForm(null))
+                {
+                    var shown = new Point(Screen.PrimaryScreen.WorkingArea.Width - 96,
+                                          Screen.PrimaryScreen.WorkingArea.Height - 96);
+                    ProgramRun.PressInProcess(form, () => form.Location == shown, "the overlay in the corner");
+                }
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
             }
         }
     }

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
 
@@ -103,6 +104,23 @@ namespace OneKeyTheater.Tests
         }
 
         public const byte OneKeyDisplay = 0x84;
+
+        /// <summary>
+        /// Hands a form in this process a key press from another thread, as the WMI watcher does,
+        /// and runs the form's messages until done() holds.
+        /// </summary>
+        public static void PressInProcess(MainForm form, Func<bool> done, string what)
+        {
+            GC.KeepAlive(form.Handle);
+            var watcher = new Thread(() => form.ParseWMIEventData(KeyEvent(OneKeyDisplay)));
+            watcher.Start();
+            watcher.Join();
+            WaitUntil(() =>
+            {
+                Application.DoEvents();
+                return done();
+            }, what, 10);
+        }
 
         /// <summary>
         /// The display stand-in's gamma ramp: red, green and blue, 256 entries each.

@@ -738,7 +738,8 @@ namespace OneKeyTheater
         }
 
         /// <summary>
-        /// Called on the WMI watcher thread, not the UI thread.
+        /// Called on the WMI watcher thread, not the UI thread, so a key press is handed on to the
+        /// form's thread.
         /// </summary>
         public void ParseWMIEventData(byte[] evtBytes)
         {
@@ -756,10 +757,13 @@ namespace OneKeyTheater
                     if ((byte)WMIACPI.ServiceKey.OneKeyDisplay ==
                         evtBytes[(int)WMIACPI.Buffer1DataIndex.ServiceKey])
                     {
-                        // The overlay is moved into place before the mode change so the first
-                        // paint is already in the corner.
-                        this.InitOSDLocation(MainForm.OSDPosition.Show);
-                        this.SetDisplayModeSetting(MainForm.SetDisplayModeOperation.SetAsNextMode);
+                        // The form's thread moves the overlay into place before the mode change,
+                        // so the first paint is already in the corner.
+                        this.BeginInvoke((MethodInvoker)delegate
+                        {
+                            this.InitOSDLocation(MainForm.OSDPosition.Show);
+                            this.SetDisplayModeSetting(MainForm.SetDisplayModeOperation.SetAsNextMode);
+                        });
                     }
                     break;
 
