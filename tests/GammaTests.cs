@@ -10,7 +10,7 @@ namespace OneKeyTheater.Tests
     public class GammaTests
     {
         [Fact]
-        public void TopEntryIsAlways65280AndValuesAreClamped()
+        public void BrightnessReachesTheTopEntryAndValuesAreClamped()
         {
             var gamma = new Gamma(null);
 
@@ -18,11 +18,14 @@ namespace OneKeyTheater.Tests
             Assert.All(ProgramRun.ReadGamma(), entry => Assert.Equal(65280, entry));
 
             Assert.True(gamma.SetGamma(1, 0, 1));
+            Assert.All(ProgramRun.ReadGamma(), entry => Assert.Equal(0, entry));
+
+            // Half brightness takes the top entry from white to mid-grey, 128 << 8.
+            Assert.True(gamma.SetGamma(1, 0.5, 1));
             ushort[] ramp = ProgramRun.ReadGamma();
             for (int channel = 0; channel < 3; channel++)
             {
-                Assert.Equal(0, ramp[channel * 256 + 128]);
-                Assert.Equal(65280, ramp[channel * 256 + 255]);
+                Assert.Equal(32768, ramp[channel * 256 + 255]);
             }
         }
 

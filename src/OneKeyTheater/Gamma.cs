@@ -151,18 +151,17 @@ namespace OneKeyTheater
                 for (int i = 0; i < 256; i++)
                 {
                     double f = (double)((double)i / 255);
-                    // At f = 1 the log of zero is undefined, so the top entry skips gamma,
-                    // contrast and brightness and always becomes 65280.
+                    // At f = 1 the log of zero is undefined, so the top entry skips gamma.
                     if (f != 1)
                     {
                         // Gamma bends the curve as 1 - (1 - f)^gamma; with gamma 2, f = 0.5
                         // becomes 0.75.
                         f = 1 - Math.Exp((Math.Log(1 - f, Math.E) * gamma));
-                        // Contrast scales around mid-grey 0.5, and brightness 1 adds nothing, so
-                        // (1, 1, 1) leaves f unchanged.
-                        f = (f - 0.5) * contrast + 0.5;
-                        f = f + brightness - 1;
                     }
+                    // Contrast scales around mid-grey 0.5, and brightness 1 adds nothing, so
+                    // (1, 1, 1) leaves f unchanged.
+                    f = (f - 0.5) * contrast + 0.5;
+                    f = f + brightness - 1;
                     if (f < 0) f = 0;
                     if (f > 1) f = 1;
                     // The clamp keeps the byte cast within 0..255. Only the high byte is set, so
