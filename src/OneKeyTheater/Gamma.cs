@@ -46,8 +46,12 @@ namespace OneKeyTheater
             {
                 ushort[] ramp = new ushort[GammaRampLength];
                 IntPtr hdc = GetDC((IntPtr)0);
-                GetDeviceGamma(hdc, ramp);
+                bool isRead = GetDeviceGamma(hdc, ramp);
                 ReleaseDC((IntPtr)0, hdc);
+                if (!isRead)
+                {
+                    return retGamma;
+                }
 
                 float[] g = new float[3] { 1.0f, 1.0f, 1.0f };
                 for (int i = 0; i < 3; i++)
