@@ -18,7 +18,7 @@ namespace OneKeyTheater.Tests
     {
         public const string RegistryPath = "SOFTWARE\\OneKeyTheater\\OneKeyTheater";
 
-        public static Process Start(string args, bool withStandIns = true)
+        public static Process Start(string args, bool withStandIns = true, bool withDisplay = true)
         {
             var info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OneKeyTheater.exe") + "\" " + args)
             {
@@ -28,15 +28,19 @@ namespace OneKeyTheater.Tests
             {
                 info.EnvironmentVariables.Remove("MONO_CONFIG");
             }
+            if (!withDisplay)
+            {
+                info.EnvironmentVariables.Remove("DISPLAY");
+            }
             return Process.Start(info);
         }
 
         /// <summary>
         /// Runs the program to its end and gives its exit code.
         /// </summary>
-        public static int Run(string args, bool withStandIns = true)
+        public static int Run(string args, bool withStandIns = true, bool withDisplay = true)
         {
-            using (var process = Start(args, withStandIns))
+            using (var process = Start(args, withStandIns, withDisplay))
             {
                 bool exited = process.WaitForExit(30000);
                 if (!exited)

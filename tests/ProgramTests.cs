@@ -37,6 +37,13 @@ namespace OneKeyTheater.Tests
         }
 
         [Fact]
+        public void StartThatFailsEndsWithAnErrorCode()
+        {
+            // With no display, the form cannot be made.
+            Assert.Equal(1, ProgramRun.Run("", withDisplay: false));
+        }
+
+        [Fact]
         public void StopSwitchWithNoneRunningStartsAndClosesAtOnce()
         {
             ProgramRun.DeleteValue("Command Line");

@@ -14,6 +14,7 @@ namespace OneKeyTheater
         /// </summary>
         public const    string  ProductMutexStr         =   "Zalvevia-OKT";
         public const    int     DefaultReturnCode       =   0;
+        public const    int     ErrorReturnCode         =   1;
 
         /// <summary>
         /// The main entry point for the application.
@@ -65,6 +66,7 @@ namespace OneKeyTheater
             catch (Exception ex)
             {
                 DebugInfoTrace(ex);
+                return ErrorReturnCode;
             }
 
             return DefaultReturnCode;
