@@ -51,10 +51,11 @@ namespace OneKeyTheater
                 DebugInfoTrace(ex);
 
                 // The box runs on its own thread so initialisation returns without waiting for the
-                // user. msgCount above zero means a box is already open, so no new thread is
-                // started.
+                // user. msgCount above zero means a box is already open or about to open, so no
+                // new thread is started.
                 if (isShowingWarning && this.msgCount == 0)
                 {
+                    this.msgCount++;
                     this.threadArray[0] = new Thread(new ThreadStart(ShowWarningMessage));
                     for (int i = 0; i < threadCount; i++)
                     {
@@ -72,7 +73,6 @@ namespace OneKeyTheater
                 // until it is closed.
                 lock (this.msgLock)
                 {
-                    this.msgCount++;
                     MessageBox.Show((IWin32Window)null, this.AudioInitWarningStr,
                                                             this.AudioInitWarningCaptionStr,
                                                             MessageBoxButtons.OK,
