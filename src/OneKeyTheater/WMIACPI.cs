@@ -260,16 +260,21 @@ namespace OneKeyTheater
 
                 SelectQuery sQuery      =   new SelectQuery(WMIACPIIOClass);
                 ManagementScope scope   =   new ManagementScope(WMIACPINamespace);
-                ManagementObjectSearcher MOS
-                    =   new ManagementObjectSearcher(scope, sQuery);
-
-                // Writes to the first instance only; false if none exist or the write fails.
-                foreach (ManagementObject MO in MOS.Get())
+                using (ManagementObjectSearcher MOS
+                    =   new ManagementObjectSearcher(scope, sQuery))
+                using (ManagementObjectCollection MOC = MOS.Get())
                 {
-                    MO.SetPropertyValue("IOBytes", ioBytes);
-                    MO.Put();
+                    // Writes to the first instance only; false if none exist or the write fails.
+                    foreach (ManagementObject MO in MOC)
+                    {
+                        using (MO)
+                        {
+                            MO.SetPropertyValue("IOBytes", ioBytes);
+                            MO.Put();
+                        }
 
-                    return true;
+                        return true;
+                    }
                 }
             }
             catch (ManagementException mgntEX)

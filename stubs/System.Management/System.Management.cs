@@ -89,7 +89,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementBaseObject
+    public class ManagementBaseObject : IDisposable
     {
         private PropertyDataCollection properties = new PropertyDataCollection();
 
@@ -101,6 +101,11 @@ namespace System.Management
         public void SetPropertyValue(string propertyName, object propertyValue)
         {
             properties.Set(propertyName, propertyValue);
+        }
+
+        // The stand-in's objects hold nothing to release.
+        public void Dispose()
+        {
         }
     }
 
@@ -119,7 +124,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectCollection
+    public class ManagementObjectCollection : IDisposable
     {
         private List<ManagementBaseObject> objects;
 
@@ -131,6 +136,10 @@ namespace System.Management
         public ManagementObjectEnumerator GetEnumerator()
         {
             return new ManagementObjectEnumerator(objects.GetEnumerator());
+        }
+
+        public void Dispose()
+        {
         }
 
         public class ManagementObjectEnumerator : IDisposable
@@ -158,7 +167,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         private SelectQuery query;
 
@@ -178,6 +187,10 @@ namespace System.Management
                 objects.Add(io);
             }
             return new ManagementObjectCollection(objects);
+        }
+
+        public void Dispose()
+        {
         }
     }
 
