@@ -570,8 +570,11 @@ namespace ResourceManager.OneKeyTheaterImage
                 throw new Exception("Can not find " + iconFileName + " resource in container file");
             }
             
-            myStream = asm.GetManifestResourceStream(strResName );
-            myIcon = new Icon(myStream);
+            // Icon copies the data, so the stream can be closed at once.
+            using (myStream = asm.GetManifestResourceStream(strResName ))
+            {
+                myIcon = new Icon(myStream);
+            }
             return myIcon;
         }
 
@@ -587,10 +590,12 @@ namespace ResourceManager.OneKeyTheaterImage
                 throw new Exception("Can not find " + xmlFileName + " resource in container file");
             }
             
-            myStream = asm.GetManifestResourceStream(strResName );
-            myDoc = new XmlDocument();
-            // Malformed XML throws XmlException here.
-            myDoc.Load(myStream);
+            using (myStream = asm.GetManifestResourceStream(strResName ))
+            {
+                myDoc = new XmlDocument();
+                // Malformed XML throws XmlException here.
+                myDoc.Load(myStream);
+            }
             return myDoc;
         }
 
@@ -625,22 +630,24 @@ namespace ResourceManager.OneKeyTheaterImage
                 throw new Exception("Can not find " + resourceFileName + " resource in container file");
             }
             
-            myStream = asm.GetManifestResourceStream( strResName );
+            using (myStream = asm.GetManifestResourceStream( strResName ))
             // The output file takes the resource name as its path, relative to the current working
             // directory. FileMode.Create replaces any file that already has that name.
-            myOutput = new FileStream ( resourceFileName , FileMode.Create);
-            bufferLength = 1024;		
-            buffer = new byte[bufferLength];	
-            // The loop always writes once more after the last data chunk, with a count of 0, which
-            // changes nothing. For example, a 2500-byte resource gives reads of 1024, 1024, 452
-            // and 0, so there are four writes and 2500 bytes reach the file.
-            do
+            using (myOutput = new FileStream ( resourceFileName , FileMode.Create))
             {
-                numBytes = myStream.Read(buffer, 0, bufferLength);
-                myOutput.Write(buffer, 0, numBytes);
+                bufferLength = 1024;		
+                buffer = new byte[bufferLength];	
+                // The loop always writes once more after the last data chunk, with a count of 0,
+                // which changes nothing. For example, a 2500-byte resource gives reads of 1024,
+                // 1024, 452 and 0, so there are four writes and 2500 bytes reach the file.
+                do
+                {
+                    numBytes = myStream.Read(buffer, 0, bufferLength);
+                    myOutput.Write(buffer, 0, numBytes);
+                }
+                while (numBytes != 0);	// Stream.Read returns 0 when all bytes have been read
+                myOutput.Close();
             }
-            while (numBytes != 0);	// Stream.Read returns 0 when all bytes have been read
-            myOutput.Close();
         }
 
         public void ExtractAndSaveToFile( string resourceFileName , string destinationFileName )
@@ -658,18 +665,20 @@ namespace ResourceManager.OneKeyTheaterImage
                 throw new Exception("Can not find " + resourceFileName + " resource in container file");
             }
             
-            myStream = asm.GetManifestResourceStream( strResName );
+            using (myStream = asm.GetManifestResourceStream( strResName ))
             // FileMode.Create truncates an existing destination file before the copy starts.
-            myOutput = new FileStream ( destinationFileName , FileMode.Create);
-            bufferLength = 1024;		
-            buffer = new byte[bufferLength];	
-            do
+            using (myOutput = new FileStream ( destinationFileName , FileMode.Create))
             {
-                numBytes = myStream.Read(buffer, 0, bufferLength);
-                myOutput.Write(buffer, 0, numBytes);
+                bufferLength = 1024;		
+                buffer = new byte[bufferLength];	
+                do
+                {
+                    numBytes = myStream.Read(buffer, 0, bufferLength);
+                    myOutput.Write(buffer, 0, numBytes);
+                }
+                while (numBytes != 0);	// Stream.Read returns 0 when all bytes have been read
+                myOutput.Close();
             }
-            while (numBytes != 0);	// Stream.Read returns 0 when all bytes have been read
-            myOutput.Close();
         }
 
         private string GetResourceFullName(string resName)
@@ -682,11 +691,10 @@ namespace ResourceManager.OneKeyTheaterImage
 	
             foreach (string myName in resourceNames)
             {
-                // The first manifest name that ends with the given text wins, in the order the
-                // assembly lists its resources. So "logo.png" also matches a resource named
-                // "App.biglogo.png", and a bare extension such as ".xml" matches the first XML
-                // resource. The comparison uses the current culture, not ordinal comparison.
-                if ( myName.EndsWith ( resName) )
+                // The manifest name must be the given name or end with "." and the given name, so
+                // "logo.png" matches "App.logo.png" but not "App.biglogo.png". The comparison uses
+                // the current culture, not ordinal comparison.
+                if ( myName == resName || myName.EndsWith ( "." + resName) )
                 {
                     strRet = myName;
                     break;
