@@ -617,37 +617,9 @@ namespace ResourceManager.OneKeyTheaterImage
 
         public void ExtractAndSaveToFile( string resourceFileName )
         {
-            string strResName;
-            Stream myStream;
-            FileStream myOutput;
-            int bufferLength;
-            byte[] buffer;
-            int numBytes;
-
-            strResName = GetResourceFullName(resourceFileName);
-            if ( strResName == null)
-            {
-                throw new Exception("Can not find " + resourceFileName + " resource in container file");
-            }
-            
-            using (myStream = asm.GetManifestResourceStream( strResName ))
             // The output file takes the resource name as its path, relative to the current working
-            // directory. FileMode.Create replaces any file that already has that name.
-            using (myOutput = new FileStream ( resourceFileName , FileMode.Create))
-            {
-                bufferLength = 1024;		
-                buffer = new byte[bufferLength];	
-                // The loop always writes once more after the last data chunk, with a count of 0,
-                // which changes nothing. For example, a 2500-byte resource gives reads of 1024,
-                // 1024, 452 and 0, so there are four writes and 2500 bytes reach the file.
-                do
-                {
-                    numBytes = myStream.Read(buffer, 0, bufferLength);
-                    myOutput.Write(buffer, 0, numBytes);
-                }
-                while (numBytes != 0);	// Stream.Read returns 0 when all bytes have been read
-                myOutput.Close();
-            }
+            // directory.
+            ExtractAndSaveToFile( resourceFileName , resourceFileName );
         }
 
         public void ExtractAndSaveToFile( string resourceFileName , string destinationFileName )
@@ -671,6 +643,9 @@ namespace ResourceManager.OneKeyTheaterImage
             {
                 bufferLength = 1024;		
                 buffer = new byte[bufferLength];	
+                // The loop always writes once more after the last data chunk, with a count of 0,
+                // which changes nothing. For example, a 2500-byte resource gives reads of 1024,
+                // 1024, 452 and 0, so there are four writes and 2500 bytes reach the file.
                 do
                 {
                     numBytes = myStream.Read(buffer, 0, bufferLength);
