@@ -24,8 +24,7 @@ namespace OneKeyTheater
                 Application.ProductName;
 
         /// <summary>
-        /// Value name written by a second launch to ask the running instance to exit; Program.cs
-        /// writes the same literal, so change both together.
+        /// Value name written by a second launch to ask the running instance to exit.
         /// </summary>
         public const    string  CommandLineRegKey   =   "Command Line";
         /// <summary>

@@ -40,7 +40,7 @@ namespace OneKeyTheater
                         // detecting audio driver
                         if (Audio.IsAudioDriverExist())
                         {
-                            return DefaultReturnCode + 16;
+                            return Audio.AudioDriverExistCode;
                         }
 
                         return DefaultReturnCode;
@@ -88,9 +88,8 @@ namespace OneKeyTheater
                 {
                     Microsoft.Win32.RegistryKey appReg
                                                     =   Microsoft.Win32.Registry.CurrentUser.CreateSubKey(MainForm.ProductRegistryPath);
-                    // Must match MainForm.CommandLineRegKey; the running instance reads and
-                    // deletes this value within about 500 ms.
-                    appReg.SetValue("Command Line", "-t",
+                    // The running instance reads and deletes this value within about 500 ms.
+                    appReg.SetValue(MainForm.CommandLineRegKey, "-t",
                                     Microsoft.Win32.RegistryValueKind.String);
                     appReg.Close();
 
