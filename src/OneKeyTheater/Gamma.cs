@@ -87,7 +87,7 @@ namespace OneKeyTheater
                         break;
                 }
                 // Only the red channel's average is returned.
-                retGamma = (float)g[0];
+                retGamma = g[0];
             } catch (Exception ex)
             {
                 DebugInfoTrace(ex);
@@ -129,7 +129,7 @@ namespace OneKeyTheater
             bool retIsSucceed = false;
             try
             {
-                ushort[] value = new ushort[256 * 3];
+                ushort[] value = new ushort[GammaRampLength];
                 for (int i = 0; i < 256; i++)
                 {
                     // Using i + 1 lets the last entry reach full scale: 1^gamma * 65535 + 0.5
@@ -151,10 +151,10 @@ namespace OneKeyTheater
             bool retIsSucceed = false;
             try
             {
-                ushort[] value = new ushort[256 * 3];
+                ushort[] value = new ushort[GammaRampLength];
                 for (int i = 0; i < 256; i++)
                 {
-                    double f = (double)((double)i / 255);
+                    double f = (double)i / 255;
                     // At f = 1 the log of zero is undefined, so the top entry skips gamma.
                     if (f != 1)
                     {
@@ -170,8 +170,7 @@ namespace OneKeyTheater
                     if (f > 1) f = 1;
                     // The clamp keeps the byte cast within 0..255. Only the high byte is set, so
                     // full white is 255 << 8 = 65280, not 65535.
-                    ushort tmp = (ushort)((byte)Math.Round(f * 255) << 8);
-                    value[i] = value[i + 256] = value[i + 2 * 256] = tmp;
+                    value[i] = value[i + 256] = value[i + 2 * 256] = (ushort)((byte)Math.Round(f * 255) << 8);
                 }
                 IntPtr hdc = GetDC((IntPtr)0);
                 retIsSucceed = SetDeviceGamma(hdc, value);
