@@ -42,7 +42,7 @@ namespace OneKeyTheater
                 // the warning path below.
                 this.maxxAudioClass = new MaxxAudioApiClass();
 
-                this.maxxAudioApiInterface = (MaxxAudioApi)this.maxxAudioClass;
+                this.maxxAudioApiInterface = this.maxxAudioClass;
 
                 retIsSucceed = true;
             } catch (Exception ex)
