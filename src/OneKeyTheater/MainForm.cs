@@ -401,7 +401,7 @@ namespace OneKeyTheater
         /// </summary>
         private bool CheckAPNeedToClose()
         {
-            bool curBool =   false;
+            bool isNeedToClose =   false;
 
             try
             {
@@ -411,8 +411,8 @@ namespace OneKeyTheater
 
                 if (appReg != null)
                 {
-                    string curString     =   (string)appReg.GetValue(CommandLineRegKey);
-                    bool curBool2    =   false;
+                    string commandLine     =   (string)appReg.GetValue(CommandLineRegKey);
+                    bool isDeleted    =   false;
 
                     // Delete all the information related to command line setting
                     appReg.DeleteValue(CommandLineRegKey, false);
@@ -420,15 +420,15 @@ namespace OneKeyTheater
                     // Check whether registry is deleted or not
                     if (appReg.GetValue(CommandLineRegKey) == null)
                     {
-                        curBool2 =   true;
+                        isDeleted =   true;
                     }
 
-                    if ( (curString !=null) && (curString.Length>0))
+                    if ( (commandLine !=null) && (commandLine.Length>0))
                     {
-                        curBool =   true;
+                        isNeedToClose =   true;
                     }
 
-                    if (!curBool2)
+                    if (!isDeleted)
                     {
                         appReg.DeleteValue(CommandLineRegKey, false);
                     }
@@ -441,7 +441,7 @@ namespace OneKeyTheater
                 DebugInfoTrace(ex);
             }
 
-            return curBool;
+            return isNeedToClose;
         }
 
 
@@ -725,7 +725,7 @@ namespace OneKeyTheater
                         this.StartOSDFading();
                         // Setting the image sets off Paint, which makes the form visible and
                         // starts the fade timer.
-                        this.m_pictureBox_OSD.Image      =   this.OSDInfoArray[(int)osdDisplayMode].osdImg[0];
+                        this.m_pictureBox_OSD.Image      =   this.OSDInfoArray[(int)osdDisplayMode].osdImg[OSDDisplayStartIndex];
                     }
                 }
 
@@ -745,7 +745,7 @@ namespace OneKeyTheater
             try
             {
                 // Only 64-byte buffers are accepted; a null array throws here and is traced.
-                if ((int)WMIACPI.EvtBytesLength != evtBytes.GetLength(0))
+                if (WMIACPI.EvtBytesLength != evtBytes.GetLength(0))
                 {
                     return ;
                 }
@@ -778,7 +778,7 @@ namespace OneKeyTheater
 
         public bool SetGamma(DisplayMode dm)
         {
-            bool curBool    =   false;
+            bool retIsSucceed    =   false;
 
             try
             {
@@ -787,13 +787,13 @@ namespace OneKeyTheater
                     switch (dm)
                     {
                     case DisplayMode.Normal :
-                        curBool    =   gamma.SetGamma(1, 1, 1);
+                        retIsSucceed    =   gamma.SetGamma(1, 1, 1);
                         break;
 
                     case DisplayMode.Cinema :
                         // Red, green and blue gamma for cinema mode, which lowers red and raises
                         // blue; Normal uses 1 for all three.
-                        curBool    =   gamma.SetGamma(0.80, 1.08, 1.25);
+                        retIsSucceed    =   gamma.SetGamma(0.80, 1.08, 1.25);
                         break;
 
                     default :
@@ -806,7 +806,7 @@ namespace OneKeyTheater
                 DebugInfoTrace(ex);
             }
 
-            return curBool;
+            return retIsSucceed;
         }
 
         private void SetMaxxAudioMode(DisplayMode mode)
