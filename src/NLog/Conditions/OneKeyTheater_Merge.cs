@@ -110,8 +110,7 @@ namespace NLog.Internal
             {
                 // The Hashtable behind DictionaryBase returns null for a missing key, so this
                 // getter returns null instead of throwing.
-                var method = (MethodInfo)Dictionary[key];
-                return method;
+                return (MethodInfo)Dictionary[key];
             }
             set
             {
@@ -128,8 +127,7 @@ namespace NLog.Internal
 
         public virtual bool Contains(string key)
         {
-            var contains = Dictionary.Contains(key);
-            return contains;
+            return Dictionary.Contains(key);
         }
 
         /// <summary>
@@ -137,8 +135,7 @@ namespace NLog.Internal
         /// </summary>
         public virtual bool ContainsKey(string key)
         {
-            var contains = Dictionary.Contains(key);
-            return contains;
+            return Dictionary.Contains(key);
         }
 
         public virtual bool ContainsValue(MethodInfo value)
@@ -169,8 +166,7 @@ namespace NLog.Internal
             {
                 // This is a live view of the underlying table, so keys added or removed later show
                 // up in it.
-                var keys = Dictionary.Keys;
-                return keys;
+                return Dictionary.Keys;
             }
         }
 
@@ -178,8 +174,7 @@ namespace NLog.Internal
         {
             get
             {
-                var values = Dictionary.Values;
-                return values;
+                return Dictionary.Values;
             }
         }
     }
@@ -660,11 +655,9 @@ namespace ResourceManager.OneKeyTheaterImage
         {
             string strRet;
 
-            var resourceNames = asm.GetManifestResourceNames();
-
             strRet = null;
 	
-            foreach (string myName in resourceNames)
+            foreach (string myName in asm.GetManifestResourceNames())
             {
                 // The manifest name must be the given name or end with "." and the given name, so
                 // "logo.png" matches "App.logo.png" but not "App.biglogo.png". The comparison uses
