@@ -164,7 +164,7 @@ namespace OneKeyTheater.Tests
         public static Process StartResident()
         {
             DeleteValue("PreviousMode");
-            DeleteValue("Command Line");
+            DeleteValue(MainForm.CommandLineRegKey);
             foreach (string name in new[] { "WMIACPI_IO", "WMIACPIEvent", "gamma", "maxxaudio" })
             {
                 File.Delete(StandInFile(name));

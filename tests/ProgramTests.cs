@@ -27,7 +27,7 @@ namespace OneKeyTheater.Tests
                 Assert.True(stopwatch.ElapsedMilliseconds < 10000, "-t did not return at once");
 
                 Assert.True(resident.WaitForExit(5000), "the running instance did not exit");
-                Assert.Null(ProgramRun.ReadValue("Command Line"));
+                Assert.Null(ProgramRun.ReadValue(MainForm.CommandLineRegKey));
                 ProgramRun.WaitForMode(false);
             }
             finally
@@ -46,16 +46,16 @@ namespace OneKeyTheater.Tests
         [Fact]
         public void StopSwitchWithNoneRunningStartsAndClosesAtOnce()
         {
-            ProgramRun.DeleteValue("Command Line");
+            ProgramRun.DeleteValue(MainForm.CommandLineRegKey);
 
             Assert.Equal(0, ProgramRun.Run("-t"));
-            Assert.Null(ProgramRun.ReadValue("Command Line"));
+            Assert.Null(ProgramRun.ReadValue(MainForm.CommandLineRegKey));
         }
 
         [Fact]
         public void LaunchWhileAnotherHoldsTheInstanceDoesNotStart()
         {
-            using (var held = new SingleProgramInstance("Zalvevia-OKT"))
+            using (var held = new SingleProgramInstance(AppMain.ProductMutexStr))
             {
                 Assert.True(held.IsSingleInstance);
 
